@@ -405,11 +405,13 @@ public class GameCtrl : Singleton<GameCtrl> {
     }
 
     /// <summary>
-    /// On a win the elapsed time is recorded before the result panel reads it. The panel appears
-    /// after resultAnimationTime through Invoke, not at once.
+    /// On a win the elapsed time is recorded before the result panel reads it. Leaving the Game
+    /// state stops the timer, so the time cannot run out before the panel appears after
+    /// resultAnimationTime through Invoke.
     /// </summary>
     public void GameOver(bool result) {
         gameResult = result;
+        gameState = EGameState.Menu;
         if (gameResult) {
             levelDataTime.AddScore(curLevelId, playPanel.CurTime);
             curUnit.Success();

@@ -77,7 +77,7 @@ public class ResultPanel : BasePanelUI {
             Singleton<UnityAdsSDK>.Instance.ShowUnityAds((ShowResult obj) => {
                 // A hint is granted only for a video watched to the end; a skipped or failed video
                 // grants nothing.
-                if (obj == ShowResult.Finished) {
+                if (obj == UnityEngine.Advertisements.ShowResult.Finished) {
                     Singleton<GameCtrl>.Instance.AddTipCount(1);
                     Singleton<UIManager>.Instance.GetPanel<MessageTipUI>(UConst.MessageTipUI_PrefabName).ShowTip("Tip + 1",2);
                 }else {

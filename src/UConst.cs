@@ -14,6 +14,8 @@ public class UConst {
     public const string EnterGameNumber = "EnterGameNumber_u";
 
     public const string APP_ID = "";
+    public const string QQ_GROUP_URL = "https://qm.qq.com/";
+    public const string MORE_GAME_URL = "https://play.google.com/store/apps";
 
     public const string AdsPanel_PrefabName = "AdsPanel";
     public const string MessageBoxUI_PrefabName = "MessageBoxUI";

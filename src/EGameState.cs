@@ -1,0 +1,7 @@
+/// <summary>
+/// Whether the player is in the menus or playing a level.
+/// </summary>
+public enum EGameState {
+    Menu,
+    Game
+}

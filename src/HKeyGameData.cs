@@ -1,0 +1,6 @@
+/// <summary>
+/// A promoted game.
+/// </summary>
+public class HKeyGameData {
+    public string name;
+}

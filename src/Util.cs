@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Links out of the game.
+/// </summary>
+public class Util {
+
+    public static void JionQQ() {
+        Application.OpenURL(UConst.QQ_GROUP_URL);
+    }
+
+    public static void MoreGame() {
+        Application.OpenURL(UConst.MORE_GAME_URL);
+    }
+}

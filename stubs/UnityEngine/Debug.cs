@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine: Debug, writing to standard error.
+namespace UnityEngine {
+    public static class Debug {
+        public static void LogError(object message) {
+            System.Console.Error.WriteLine(message);
+        }
+    }
+}

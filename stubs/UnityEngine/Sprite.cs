@@ -1,0 +1,5 @@
+// Stand-in for the Unity engine: Sprite; art is a blank placeholder with a name.
+namespace UnityEngine {
+    public class Sprite : Object {
+    }
+}

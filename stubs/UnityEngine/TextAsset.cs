@@ -1,0 +1,6 @@
+// Stand-in for the Unity engine: TextAsset.
+namespace UnityEngine {
+    public class TextAsset : Object {
+        public string text;
+    }
+}
