@@ -21,7 +21,6 @@ public class UnitMovement : MonoBehaviour {
         }
         transform.position += new Vector3(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"), 0) * speed * Time.deltaTime;
         if ((transform.position - Singleton<GameCtrl>.Instance.curGameLevel.GetTargetPos()).magnitude < reachDistance) {
-            CanControl = false;
             Singleton<GameCtrl>.Instance.GameOver(true);
         }
     }

@@ -112,12 +112,11 @@ public static class Scene {
     /// </summary>
     public static string Command(string line) {
         string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-        float number;
+        float number = 0;
         bool numbered = words.Length > 1 && float.TryParse(words[words.Length - 1], out number);
-        number = numbered ? float.Parse(words[words.Length - 1]) : 1;
         string command = words.Length > 0 ? words[0] : "";
         if (command == "click" && (words.Length == 2 || words.Length == 3 && numbered)) {
-            Button button = Engine.Active().Select(obj => obj.GetComponent<Button>()).Where(b => null != b && b.name == words[1]).Skip((int)number - 1).FirstOrDefault();
+            Button button = Engine.Active().Select(obj => obj.GetComponent<Button>()).Where(b => null != b && b.name == words[1]).Skip(words.Length == 3 ? (int)number - 1 : 0).FirstOrDefault();
             if (null == button) {
                 return "no shown button " + words[1] + "\n";
             }

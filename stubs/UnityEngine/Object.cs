@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: UnityEngine.Object, with Unity's "destroyed equals null" and prefab copies.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -41,8 +42,8 @@ namespace UnityEngine {
         public static GameObject Instantiate(GameObject original) {
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = Copy(original, null, map);
-            foreach (Object obj in map.Values) {
-                for (Type type = obj.GetType(); obj is Component && type != typeof(Object); type = type.BaseType) {
+            foreach (Component obj in map.Values.OfType<Component>()) {
+                for (Type type = obj.GetType(); type != typeof(Object); type = type.BaseType) {
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
                         object value = field.GetValue(obj);
                         Object mapped;
