@@ -13,7 +13,7 @@ public class BasePanelUI : MonoBehaviour {
     }
 
     void OnDestroy() {
-        OnRealse();
+        OnRelease();
     }
 
     public virtual void Init() {
@@ -34,6 +34,6 @@ public class BasePanelUI : MonoBehaviour {
         return rootRect.gameObject.activeSelf;
     }
 
-    public virtual void OnRealse() {
+    public virtual void OnRelease() {
     }
 }

@@ -159,9 +159,9 @@ public class PlayPanel : BasePanelUI {
         return star;
     }
 
-    public override void OnRealse()
+    public override void OnRelease()
     {
-        base.OnRealse();
+        base.OnRelease();
         Singleton<EventManager>.Instance.UnRegister(UConst.Event_Update_Tip_Count, UpdateTipCountEvent);
     }
 
