@@ -30,7 +30,7 @@ public class InfoPanel : BasePanelUI {
         }
         
         buttonQQ.onClick.AddListener(() => {
-            Util.JionQQ();
+            Util.JoinQQ();
         });
     }
 

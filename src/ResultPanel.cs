@@ -91,7 +91,7 @@ public class ResultPanel : BasePanelUI {
             buttonQQ.gameObject.SetActive(true);
         }
         buttonQQ.onClick.AddListener(() => {
-            Util.JionQQ();
+            Util.JoinQQ();
         });
     }
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Util {
 
-    public static void JionQQ() {
+    public static void JoinQQ() {
         Application.OpenURL(UConst.QQ_GROUP_URL);
     }
 
