@@ -26,7 +26,7 @@ public class GameCtrl : Singleton<GameCtrl> {
     /// </summary>
     int curMaxLevelId;
 
-    const int DEFAUT_TIP_COUNT = 2;
+    const int DEFAULT_TIP_COUNT = 2;
 
     List<LevelData> levelDatas = new List<LevelData>();
 
@@ -248,7 +248,7 @@ public class GameCtrl : Singleton<GameCtrl> {
 
     void InitTipCount() {
         // A fresh install starts with two hints.
-        tipCount = PlayerPrefs.GetInt(KEY_TIP_COUNT,DEFAUT_TIP_COUNT);
+        tipCount = PlayerPrefs.GetInt(KEY_TIP_COUNT,DEFAULT_TIP_COUNT);
     }
 
     /// <summary>
