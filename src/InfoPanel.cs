@@ -20,7 +20,7 @@ public class InfoPanel : BasePanelUI {
     {
         base.BtnEvent();
         buttonReset.onClick.AddListener(() => {
-            OnInfoBtnClick();
+            OnResetBtnClick();
         });
 
         if(Singleton<Main>.Instance.channelType == EChannelType.GooglePlay) {
@@ -34,7 +34,7 @@ public class InfoPanel : BasePanelUI {
         });
     }
 
-    void OnInfoBtnClick() {
+    void OnResetBtnClick() {
         // The reset runs only when the confirm button is pressed; null leaves cancel with no
         // action.
         Singleton<UIManager>.Instance.GetMessageBoxUI().ShowMessageTwoBtn("是否删除游戏存档", "删除", "取消",
