@@ -209,7 +209,6 @@ public class GameCtrl : Singleton<GameCtrl> {
     /// last level.
     /// </summary>
     public LevelData GetLevelData(int id) {
-        int count = levelDatas.Count;
         for(int i = 0; i < levelDatas.Count; i++)
         {
             if (levelDatas[i].id == id)

@@ -69,7 +69,6 @@ public class LevelPanel : BasePanelUI {
         gameObj.transform.parent = gridTsf;
         gameObj.transform.localScale = Vector3.one;
         gameObj.SetActive(true);
-        LevelItem item = gameObj.GetComponent<LevelItem>();
-        return item;
+        return gameObj.GetComponent<LevelItem>();
     }
 }
